@@ -1,0 +1,11 @@
+public class Enums
+{
+	public enum Achievement
+	{
+	}
+
+	public enum Window
+	{
+		MainMenu
+	}
+}
