@@ -419,6 +419,7 @@ public class VkSDK : MonoBehaviour
 				msCurrentRelogEvent (true);
 			}
 			break;
+		case FC_RELOG_CANCEL:
 		case FC_RELOG_ERROR:
 			if (msCurrentRelogEvent != null) {
 				msCurrentRelogEvent (false);
@@ -447,6 +448,7 @@ public class VkSDK : MonoBehaviour
 	{
 		VkSDK.Instance.mSdkLoginEnd = false;
 		VkSDK.Instance.Login (loginEvent);
+		StartCoroutine (LoginTimeCountDown ());
 	}
 	
 	IEnumerator LoginTimeCountDown()
