@@ -19,6 +19,12 @@ public static class Example
 		new GameObject ("GameStart").AddComponent<GameStart> ();
 	}
 
+	public static void StartGame ()
+	{
+		BuildFirstScene ();
+		Engine.Frame (0.02f);
+	}
+
 	public static void SdkAnswers (string json)
 	{
 		GameObject.Find ("VkSdk").SendMessage ("onFinish", json);
@@ -31,9 +37,7 @@ public static class Example
 
 	static void Main ()
 	{
-		BuildFirstScene ();
-		AndroidJavaClass.Answers ["getTdgaChannel"] = "example";
-		Engine.Frame (0.02f);
+		StartGame ();
 		Console.WriteLine ("== bridge asked: " + LastBridgeCall ());
 		SdkAnswers ("{\"errCode\":100,\"gameSilent\":false,\"imsiType\":\"YD\",\"openAd\":true}");
 		Console.WriteLine ("== init applied: JsonName " + VkSDK.Instance.JsonName + ", music muted " + MenuSoundManager.instance.Music.mute + ", effects muted " + MenuSoundManager.instance.SFX.mute);

@@ -9,8 +9,7 @@ public class GameStartTests
 	[Fact]
 	public void StartInitialisesTheSdkAndLogsInOnceItAnswers ()
 	{
-		Example.BuildFirstScene ();
-		Engine.Frame (0.02f);
+		Example.StartGame ();
 		Assert.Equal ("com.selrivik.FCUnityBridge.init (VkSdk, onFinish, 0, )", Example.LastBridgeCall ());
 		Example.SdkAnswers ("{\"errCode\":100}");
 		Assert.Equal ("com.selrivik.FCUnityBridge.login ()", Example.LastBridgeCall ());

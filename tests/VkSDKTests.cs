@@ -4,13 +4,6 @@ using Xunit;
 
 public class VkSDKTests
 {
-	static VkSDK StartGame ()
-	{
-		Example.BuildFirstScene ();
-		Engine.Frame (0.02f);
-		return VkSDK.Instance;
-	}
-
 	static int LoginsAsked ()
 	{
 		return AndroidJavaClass.Calls.FindAll (call => call.EndsWith (".login ()")).Count;
@@ -19,7 +12,8 @@ public class VkSDKTests
 	[Fact]
 	public void InitAnswerAppliesTheSettings ()
 	{
-		VkSDK sdk = StartGame ();
+		Example.StartGame ();
+		VkSDK sdk = VkSDK.Instance;
 		Example.SdkAnswers ("{\"errCode\":100,\"useSdkExit\":true,\"gameSilent\":false,\"useOriginNotEnoughGems\":true,\"imsiType\":\"DX\",\"openAd\":false}");
 		Assert.True (sdk.useSdkExit);
 		Assert.False (GameInfo.SFXEnabled);
@@ -50,7 +44,8 @@ public class VkSDKTests
 	[Fact]
 	public void FailedLoginIsAskedAgainForTenSeconds ()
 	{
-		VkSDK sdk = StartGame ();
+		Example.StartGame ();
+		VkSDK sdk = VkSDK.Instance;
 		Example.SdkAnswers ("{\"errCode\":100}");
 		for (int frame = 0; frame < 19; frame++) {
 			Engine.Frame (0.5f);
@@ -69,7 +64,8 @@ public class VkSDKTests
 	[Fact]
 	public void PaymentIsPaidOnlyOnTheSdksSuccess ()
 	{
-		VkSDK sdk = StartGame ();
+		Example.StartGame ();
+		VkSDK sdk = VkSDK.Instance;
 		Example.SdkAnswers ("{\"errCode\":503}");
 		Assert.True (DDService.OrderPending);
 		Example.SdkAnswers ("{\"errCode\":500,\"orderNO\":\"order1\"}");
@@ -94,7 +90,8 @@ public class VkSDKTests
 	[Fact]
 	public void OtherAnswersReachTheirEvents ()
 	{
-		VkSDK sdk = StartGame ();
+		Example.StartGame ();
+		VkSDK sdk = VkSDK.Instance;
 		List<string> heard = new List<string> ();
 		sdk.Exit (flag => heard.Add ("exit " + flag));
 		sdk.WeiXinShare (flag => heard.Add ("share " + flag));
