@@ -59,7 +59,7 @@ public class ADManger : MonoBehaviour
 	
 	public void RequestAD ()
 	{
-
+		VkSDK.Instance.RequestAD (flag => ADCallBack (flag ? CODE_PLAY_FINISH : CODE_PLAY_ERROR));
 	}
 
 }

@@ -46,7 +46,12 @@ public class SharedManager : MonoBehaviour
 		
 	public void RequestShared(int sceneId)
 	{
-
+		VkSDK.SdkCommonEvent shareEvent = flag => sharedCallBack (flag ? CALL_BACK_CODE_OK : CALL_BACK_CODE_FAIL);
+		if (sceneId == SCENE_CODE_LT) {
+			VkSDK.Instance.WeiXinShare (shareEvent);
+		} else if (sceneId == SCENE_CODE_PYQ) {
+			VkSDK.Instance.FriendShare (shareEvent);
+		}
 	}
 	
 }
