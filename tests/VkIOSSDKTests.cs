@@ -46,6 +46,9 @@ public class VkIOSSDKTests
 		sdk.RequestAD (flag => answer = flag);
 		plugin.SendMessage ("onADCallBack", "201");
 		Assert.False (answer);
+		Assert.False (music.mute);
+		Assert.False (AudioListener.pause);
+		sdk.RequestAD (flag => answer = flag);
 		plugin.SendMessage ("onADCallBack", "101");
 		Assert.False (music.mute);
 		Assert.False (AudioListener.pause);

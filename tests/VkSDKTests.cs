@@ -16,10 +16,10 @@ public class VkSDKTests
 		VkSDK sdk = VkSDK.Instance;
 		Example.SdkAnswers ("{\"errCode\":100,\"useSdkExit\":true,\"gameSilent\":false,\"useOriginNotEnoughGems\":true,\"imsiType\":\"DX\",\"openAd\":false}");
 		Assert.True (sdk.useSdkExit);
-		Assert.False (GameInfo.SFXEnabled);
-		Assert.False (GameInfo.MusicEnabled);
-		Assert.True (MenuSoundManager.instance.SFX.mute);
-		Assert.True (MenuSoundManager.instance.Music.mute);
+		Assert.True (GameInfo.SFXEnabled);
+		Assert.True (GameInfo.MusicEnabled);
+		Assert.False (MenuSoundManager.instance.SFX.mute);
+		Assert.False (MenuSoundManager.instance.Music.mute);
 		Assert.True (sdk.useOriginNotEnoughGems);
 		Assert.Equal ("settings_egame", sdk.JsonName);
 		Assert.False (VkSDK.OpenAd);
@@ -29,7 +29,9 @@ public class VkSDKTests
 			Example.SdkAnswers ("{\"errCode\":100,\"imsiType\":\"" + imsiType [0] + "\"}");
 			Assert.Equal (imsiType [1], sdk.JsonName);
 		}
-		Example.SdkAnswers ("{\"errCode\":100,\"imsiType\":\"YD\"}");
+		Example.SdkAnswers ("{\"errCode\":100,\"imsiType\":\"YD\",\"gameSilent\":true}");
+		Assert.False (GameInfo.MusicEnabled);
+		Assert.True (MenuSoundManager.instance.Music.mute);
 		Example.SdkAnswers ("{\"errCode\":100}");
 		Assert.False (sdk.useSdkExit);
 		Assert.False (sdk.useOriginNotEnoughGems);

@@ -279,7 +279,7 @@ public class VkSDK : MonoBehaviour
 			}
 			if(jso.ContainsKey(FC_SILENT))
 			{
-				IsMusicEnabled = jso.GetBoolean(FC_SILENT);
+				IsMusicEnabled = !jso.GetBoolean(FC_SILENT);
 				GameInfo.SFXEnabled = IsMusicEnabled;
 				MenuSoundManager.instance.ToggleSFX(Enums.Window.MainMenu);
 				GameInfo.MusicEnabled = IsMusicEnabled;

@@ -120,6 +120,14 @@ public class VkIOSSDK : MonoBehaviour
 			break;
 
 			case AD_SHOW_FAIL:
+			if(MenuSoundManager.instance != null)
+			{
+				MenuSoundManager.instance.ToggleMusicForAD(true);
+			}
+			if(GameSoundManager.instance != null)
+			{
+				GameSoundManager.instance.TogglePause(false);
+			}
 			if (currentWatchAdCallback != null) {
 				currentWatchAdCallback (false);
 			}
