@@ -113,8 +113,8 @@ public class VkSDK : MonoBehaviour
 	public bool mSdkIapSettingSuccess = false;
 	public static VkSDK Initialize ()
 	{
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		TdgaChannel = cls_UnityPlayer.CallStatic<string>("getTdgaChannel");
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		TdgaChannel = cls_unitybridge.CallStatic<string>("getTdgaChannel");
 		OpenAd = true;
 		GameObject go = GameObject.Find ("/VkSdk");
 		if (go == null) {
@@ -145,36 +145,36 @@ public class VkSDK : MonoBehaviour
 	public void Login (SdkLoginEvent loginEvent)
 	{
 		msCurrentLoginEvent = loginEvent;
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		cls_UnityPlayer.CallStatic ("login");
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		cls_unitybridge.CallStatic ("login");
 	}
 	
 	public void Pay (SdkPayEvent payEvent, string productId, string productName, double price)
 	{
 		msCurrentPayEvent = payEvent;
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
 		JSONObject extraJso = new JSONObject { {"uid",string.Empty}};
-		cls_UnityPlayer.CallStatic ("pay", string.Empty, productId, productName, string.Empty, price, 1, extraJso.ToString());
+		cls_unitybridge.CallStatic ("pay", string.Empty, productId, productName, string.Empty, price, 1, extraJso.ToString());
 	}
 
 	public void MoreGameButtonClicked()
 	{
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		cls_UnityPlayer.CallStatic ("moreGame");
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		cls_unitybridge.CallStatic ("moreGame");
 	}
 
 	public void Exit (SdkCommonEvent exitEvent)
 	{
 		msCurrentExitEvent = exitEvent;
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		cls_UnityPlayer.CallStatic ("exit");
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		cls_unitybridge.CallStatic ("exit");
 	}
 	
 	public void FriendShare (SdkCommonEvent shareEvent)
 	{
 		msCurrentShareEvent = shareEvent;
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		cls_UnityPlayer.CallStatic ("FriendShare");		
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		cls_unitybridge.CallStatic ("FriendShare");		
 	}
 	
 	public void FriendShare (byte[] screenShot, SdkCommonEvent shareEvent)
@@ -185,8 +185,8 @@ public class VkSDK : MonoBehaviour
 	public void WeiXinShare (SdkCommonEvent shareEvent)
 	{
 		msCurrentShareEvent = shareEvent;
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		cls_UnityPlayer.CallStatic ("WeiXinShare");
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		cls_unitybridge.CallStatic ("WeiXinShare");
 	}
 	
 	public void WeiXinShare (byte[] screenShot, SdkCommonEvent shareEvent)
@@ -199,16 +199,16 @@ public class VkSDK : MonoBehaviour
 	}
 
 	public bool CanShowAD (){
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		return cls_UnityPlayer.CallStatic<bool>("CanShowAD");
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		return cls_unitybridge.CallStatic<bool>("CanShowAD");
 	
 	}
 
 	public void RequestAD (SdkRequestADEvent requestADEvent)
 	{
 		msCurrentRequestADEvent = requestADEvent;
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		cls_UnityPlayer.CallStatic ("RequestAD");
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		cls_unitybridge.CallStatic ("RequestAD");
 
 	}
 
@@ -216,24 +216,24 @@ public class VkSDK : MonoBehaviour
 	public void ShowBannerAD ()
 	{
 		if (OpenAd) {
-			AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-			cls_UnityPlayer.CallStatic ("ShowBannerAD");
+			AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+			cls_unitybridge.CallStatic ("ShowBannerAD");
 		}
 	}
 	
 	public void HideBannerAD ()
 	{
 		if (OpenAd) {
-			AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-			cls_UnityPlayer.CallStatic ("HideBannerAD");
+			AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+			cls_unitybridge.CallStatic ("HideBannerAD");
 		}
 	}
 	
 	public void ShowInterstitialAD (bool withPosibility = false)
 	{
 		if (OpenAd) {
-			AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-			cls_UnityPlayer.CallStatic ("ShowInterstitialAD", withPosibility);
+			AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+			cls_unitybridge.CallStatic ("ShowInterstitialAD", withPosibility);
 		}
 	}
 	
@@ -257,8 +257,8 @@ public class VkSDK : MonoBehaviour
 	
 	public string GetVersionCode ()
 	{
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass (SDK_CLASSNAME);
-		return cls_UnityPlayer.CallStatic<string> ("GetVersionCode");
+		AndroidJavaClass cls_unitybridge = new AndroidJavaClass (SDK_CLASSNAME);
+		return cls_unitybridge.CallStatic<string> ("GetVersionCode");
 	}
     #endregion
 
