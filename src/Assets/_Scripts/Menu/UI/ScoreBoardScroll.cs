@@ -9,8 +9,8 @@ public class ScoreBoardScroll : MonoBehaviour
 	public GameObject BottomSnapPoint;
 
 	private float translation;
-	private Vector3 velocity;
-	private Vector3 velocity2;
+	private Vector3 topSnapVelocity;
+	private Vector3 bottomSnapVelocity;
 	private Transform scoreBoardTransform;
 	private GameObject[] achievementButtons;
 
@@ -23,7 +23,7 @@ public class ScoreBoardScroll : MonoBehaviour
 	{
 		if (MenuEvents.IsScrolling && Input.touchCount > 0 && Input.touches [0].phase == TouchPhase.Moved) {
 			Vector2 touchPos = Input.GetTouch (0).position;
-			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint ((Vector3)touchPos);
+			MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint (touchPos);
 			translation = MenuEvents.MouseWP.y - MenuEvents.OldMouseWP.y;
 			scoreBoardTransform.Translate (Vector2.up * translation);
 			MenuEvents.OldMouseWP = MenuEvents.MouseWP;
@@ -38,10 +38,10 @@ public class ScoreBoardScroll : MonoBehaviour
 			}
 			if (scoreBoardTransform.position.y > TopSnapPoint.transform.position.y) {
 				translation = 0;
-				scoreBoardTransform.position = Vector3.SmoothDamp(scoreBoardTransform.position, TopSnapPoint.transform.position, ref velocity, 0.2f);
+				scoreBoardTransform.position = Vector3.SmoothDamp(scoreBoardTransform.position, TopSnapPoint.transform.position, ref topSnapVelocity, 0.2f);
 			} else if (scoreBoardTransform.position.y < BottomSnapPoint.transform.position.y) {
 				translation = 0;
-				scoreBoardTransform.position = Vector3.SmoothDamp(scoreBoardTransform.position, BottomSnapPoint.transform.position, ref velocity2, 0.2f);
+				scoreBoardTransform.position = Vector3.SmoothDamp(scoreBoardTransform.position, BottomSnapPoint.transform.position, ref bottomSnapVelocity, 0.2f);
 			}
 		}
 	}
@@ -50,7 +50,7 @@ public class ScoreBoardScroll : MonoBehaviour
 	{
 		MenuEvents.IsScrolling = true;
 		Vector2 mousePos = Input.mousePosition;
-		MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint ((Vector3)mousePos);
+		MenuEvents.MouseWP = Camera.main.ScreenToWorldPoint (mousePos);
 		MenuEvents.OldMouseWP = MenuEvents.MouseWP;
 	}
 
